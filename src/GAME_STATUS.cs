@@ -1,0 +1,5 @@
+public enum GAME_STATUS
+{
+    MENU,
+    GAME_PLAY
+}

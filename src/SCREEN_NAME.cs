@@ -1,0 +1,8 @@
+public enum SCREEN_NAME
+{
+    MAIN_MENU,
+    LEVEL_SELECTION,
+    SELECTION_MENU,
+    MODE_SELECTION,
+    LOADING
+}
