@@ -90,7 +90,7 @@ public class SelectionMenu : UIScreen
     private GameObject Level3;
     void Start()
     {
-
+        ConsoliAds.Instance.RewardedVideoCompleted += OnRewardedVideoCompletedShop;
 
         if (PlayerPrefs.GetInt(AppConstants.SCORES) > 1000 && PlayerPrefs.GetInt(AppConstants.SCORES) < 2000)
         {
