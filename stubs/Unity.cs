@@ -62,17 +62,17 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get; private set; } = true;
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelf && parentActive;
         public bool active { get => activeSelf; set => SetActive(value); }
         public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
+        private bool parentActive => transform.parent == null || transform.parent.gameObject.activeInHierarchy;
 
         public void SetActive(bool value)
         {
             if (activeSelf == value) return;
             activeSelf = value;
-            if (Engine.running && (transform.parent == null || transform.parent.gameObject.activeInHierarchy))
-                Engine.Activate(this, value);
+            if (Engine.running && parentActive) Engine.Activate(this, value);
         }
 
         public T AddComponent<T>() where T : Component, new()

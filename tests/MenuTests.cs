@@ -80,9 +80,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void ChoosingAnOpenLevelGrowsItsButtonAndShrinksTheOneBefore()
     {
-        StartScene((AppConstants.LEVEL, 3));
-        Open(SCREEN_NAME.LEVEL_SELECTION);
-        LevelSelection levels = Screen<LevelSelection>();
+        LevelSelection levels = OpenLevelSelection((AppConstants.LEVEL, 3));
 
         Click(() => levels.OnLevelButton(2));
         Assert.Equal(2, GameManager.Instance.currentLevel);
@@ -97,9 +95,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void ALockedLevelHidesPlayAndShrinksTheChosenOne()
     {
-        StartScene((AppConstants.LEVEL, 3));
-        Open(SCREEN_NAME.LEVEL_SELECTION);
-        LevelSelection levels = Screen<LevelSelection>();
+        LevelSelection levels = OpenLevelSelection((AppConstants.LEVEL, 3));
 
         Click(() => levels.OnLevelButton(3));
         Click(() => levels.OnLevelButton(4));
@@ -112,9 +108,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void PlayShowsTheLevelsDescriptionWhosePlayOpensTheShop()
     {
-        StartScene((AppConstants.LEVEL, 30));
-        Open(SCREEN_NAME.LEVEL_SELECTION);
-        LevelSelection levels = Screen<LevelSelection>();
+        LevelSelection levels = OpenLevelSelection((AppConstants.LEVEL, 30));
 
         Click(() => levels.OnLevelButton(30));
         Click(levels.OnPlayButton);
@@ -132,10 +126,8 @@ public class MenuTests : SceneTest
     [InlineData(false)]
     public void DescriptionBackOpensTheMainMenuWithAnInterstitialWhenOneIsAvailable(bool available)
     {
-        StartScene();
+        LevelSelection levels = OpenLevelSelection();
         ConsoliAds.Instance.interstitialAvailable = available;
-        Open(SCREEN_NAME.LEVEL_SELECTION);
-        LevelSelection levels = Screen<LevelSelection>();
         Click(() => levels.OnLevelButton(1));
         Click(levels.OnPlayButton);
 
@@ -201,6 +193,13 @@ public class MenuTests : SceneTest
         Assert.Equal(new[] { "10 % 0.1 False", "40 % 0.4 False", "70 % 0.7 False", "100 % 1.0 True" }, frames);
         Assert.Contains("Loading complete", output.ToString());
         Assert.Equal("GamePlay", Application.loadedLevelName);
+    }
+
+    private static LevelSelection OpenLevelSelection(params (string key, int value)[] prefs)
+    {
+        StartScene(prefs);
+        Open(SCREEN_NAME.LEVEL_SELECTION);
+        return Screen<LevelSelection>();
     }
 
     private static Vector3 Scale(string path) => MenuScene.Find(path).transform.localScale;
