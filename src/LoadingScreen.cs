@@ -18,10 +18,11 @@ public class LoadingScreen : UIScreen {
     IEnumerator Start()
     {
         async = Application.LoadLevelAsync(sceneName);
-        yield return async;
+        async.allowSceneActivation = false;
+        while (async.progress < 0.9f) yield return null;
         Debug.Log("Loading complete");
         GameManager.Instance.gameStatus = GAME_STATUS.GAME_PLAY;
-        Application.LoadLevel(sceneName);
+        async.allowSceneActivation = true;
     }
 
     public override void OnEnable()

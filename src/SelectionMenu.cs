@@ -139,6 +139,11 @@ public class SelectionMenu : UIScreen
 
     }
 
+    void OnDestroy()
+    {
+        ConsoliAds.Instance.RewardedVideoCompleted -= OnRewardedVideoCompletedShop;
+    }
+
     public void OnStartMissionButton()
     {
         GameManager.Instance.buttonSound.Play();

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (namespaces UnityEngine and UnityEngine.UI): Unity does not run here.
 // It holds the members that the menu calls and runs what the engine runs for them: Awake, OnEnable and
-// OnDisable as objects become active or not, Start (also as a coroutine), Update every frame, and
-// SendMessage. Engine, which is not Unity's, starts the scene and runs its frames, as the player would.
+// OnDisable as objects become active or not, OnDestroy, Start (also as a coroutine), Update every frame,
+// and SendMessage. Engine, which is not Unity's, starts the scene and runs its frames, as the player would.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,6 +46,14 @@ namespace UnityEngine
         // Finds the components of type T on the objects that are active in the hierarchy.
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
+
+        // Destroys a game object with its children at once, where Unity waits for the end of the frame.
+        public static void Destroy(Object obj)
+        {
+            GameObject gameObject = (GameObject)obj;
+            if (Engine.running && gameObject.activeInHierarchy) Engine.Activate(gameObject, false);
+            Engine.Destroy(gameObject);
+        }
     }
 
     public class GameObject : Object
@@ -192,7 +200,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url) => Console.WriteLine("Opened " + url);
         public static void Quit() => quitting?.Invoke();
-        public static AsyncOperation LoadLevelAsync(string name) => new AsyncOperation();
+        public static AsyncOperation LoadLevelAsync(string name) => new AsyncOperation(name);
 
         public static void LoadLevel(string name)
         {
@@ -201,13 +209,30 @@ namespace UnityEngine
         }
     }
 
-    // A load that finishes over the three frames after it starts, its progress going up to 0.9 as Unity reports it.
+    // A scene load that is ready over the three frames after it starts, its progress going up to 0.9 as Unity
+    // reports it. The scene then loads on the first frame that its activation is allowed.
     public class AsyncOperation
     {
         private readonly int startFrame = Time.frameCount;
+        private readonly string sceneName;
+
+        internal AsyncOperation(string sceneName)
+        {
+            this.sceneName = sceneName;
+            Engine.loads.Add(this);
+        }
 
         public float progress => Math.Min(0.9f, (Time.frameCount - startFrame) * 0.3f);
-        public bool isDone => progress >= 0.9f;
+        public bool allowSceneActivation { get; set; } = true;
+        public bool isDone { get; private set; }
+
+        internal void Update()
+        {
+            if (!allowSceneActivation || progress < 0.9f) return;
+            isDone = true;
+            Engine.loads.Remove(this);
+            Application.LoadLevel(sceneName);
+        }
     }
 
     public static class Mathf
@@ -227,6 +252,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<IEnumerator> coroutines = new List<IEnumerator>();
+        internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         internal static bool running;
 
         // Drops the scene, so that a new one can be built.
@@ -234,6 +260,7 @@ namespace UnityEngine
         {
             objects.Clear();
             coroutines.Clear();
+            loads.Clear();
             running = false;
         }
 
@@ -248,6 +275,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.frameCount++;
+            foreach (AsyncOperation load in loads.ToArray()) load.Update();
             MonoBehaviour[] behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {
@@ -280,6 +308,13 @@ namespace UnityEngine
                 GameObject child = gameObject.transform.GetChild(i).gameObject;
                 if (child.activeSelf) Activate(child, active);
             }
+        }
+
+        internal static void Destroy(GameObject gameObject)
+        {
+            foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour>().Where(b => b.awoken)) Call(behaviour, "OnDestroy");
+            for (int i = 0; i < gameObject.transform.childCount; i++) Destroy(gameObject.transform.GetChild(i).gameObject);
+            objects.Remove(gameObject);
         }
 
         internal static void Enable(MonoBehaviour behaviour)

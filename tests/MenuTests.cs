@@ -184,14 +184,14 @@ public class MenuTests : SceneTest
         Image bar = Screen<LoadingScreen>().loadingBar;
 
         List<string> frames = new List<string>();
-        for (int frame = 0; frame < 4; frame++)
+        for (int frame = 0; frame < 5; frame++)
         {
             Engine.Frame(0.05f);
             frames.Add($"{TextOf("LoadingScreen/Percent")} {bar.fillAmount:0.0} {output.ToString().Contains("Loaded scene GamePlay")}");
         }
 
-        Assert.Equal(new[] { "10 % 0.1 False", "40 % 0.4 False", "70 % 0.7 False", "100 % 1.0 True" }, frames);
-        Assert.Contains("Loading complete", output.ToString());
+        Assert.Equal(new[] { "10 % 0.1 False", "40 % 0.4 False", "70 % 0.7 False", "100 % 1.0 False", "100 % 1.0 True" }, frames);
+        Assert.EndsWith("Loading complete" + Environment.NewLine + "Loaded scene GamePlay" + Environment.NewLine, output.ToString());
         Assert.Equal("GamePlay", Application.loadedLevelName);
     }
 

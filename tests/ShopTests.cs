@@ -125,6 +125,10 @@ public class ShopTests : SceneTest
         Assert.Equal("2100", TextOf("SelectionMenu/ScopeSelection/Coins"));
         Assert.False(Shown(Dialog));
         Assert.False(Shown("SelectionMenu/AdNotAvailable"));
+
+        UnityEngine.Object.Destroy(shop.gameObject);
+        ConsoliAds.Instance.ShowRewardedVideo(4);
+        Assert.Equal(2100, PlayerPrefs.GetInt(AppConstants.TOTAL_STARS));
     }
 
     [Fact]
