@@ -75,9 +75,9 @@ public class LevelSelection : UIScreen
     public override void OnEnable()
     {
         base.OnEnable();
-        if (!Singleton< GameManager>.Instance.adShownOnLevelSelection)
+        if (!GameManager.Instance.adShownOnLevelSelection)
         {
-            Singleton<GameManager>.Instance.adShownOnLevelSelection = true;
+            GameManager.Instance.adShownOnLevelSelection = true;
         }
     }
 
