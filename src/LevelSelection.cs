@@ -102,9 +102,9 @@ public class LevelSelection : UIScreen
                 if (previousLevel != 0)
                 {
 
-                    iTween.ScaleTo(levels[previousLevel - 1].gameObject, new Vector3(0.5624693f, 0.6080758f, 0.6080758f), 1f);
+                    iTween.ScaleTo(levels[previousLevel - 1], new Vector3(0.5624693f, 0.6080758f, 0.6080758f), 1f);
                 }
-                iTween.ScaleTo(levels[level - 1].gameObject, new Vector3(0.7911517f, 0.8553005f, 0.8553005f), 1f);
+                iTween.ScaleTo(levels[level - 1], new Vector3(0.7911517f, 0.8553005f, 0.8553005f), 1f);
 
                 previousLevel = level;
 
@@ -116,7 +116,7 @@ public class LevelSelection : UIScreen
             playButton.SetActive(false);
             if (previousLevel != 0) { 
             
-                iTween.ScaleTo(levels[previousLevel - 1].gameObject, new Vector3(0.5624693f, 0.6080758f, 0.6080758f), 1f);
+                iTween.ScaleTo(levels[previousLevel - 1], new Vector3(0.5624693f, 0.6080758f, 0.6080758f), 1f);
             }
         }
 

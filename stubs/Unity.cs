@@ -72,7 +72,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && parentActive;
         public bool active { get => activeSelf; set => SetActive(value); }
-        public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
         private bool parentActive => transform.parent == null || transform.parent.gameObject.activeInHierarchy;
 
