@@ -223,12 +223,10 @@ namespace UnityEngine
 
         public float progress => Math.Min(0.9f, (Time.frameCount - startFrame) * 0.3f);
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; private set; }
 
         internal void Update()
         {
             if (!allowSceneActivation || progress < 0.9f) return;
-            isDone = true;
             Engine.loads.Remove(this);
             Application.LoadLevel(sceneName);
         }
@@ -289,10 +287,10 @@ namespace UnityEngine
             }
         }
 
-        // Runs a coroutine on to its next yield, unless it waits for an operation that is not done.
+        // Runs a coroutine on to its next yield.
         private static void Resume(IEnumerator routine)
         {
-            if (routine.Current is AsyncOperation operation && !operation.isDone || routine.MoveNext()) coroutines.Add(routine);
+            if (routine.MoveNext()) coroutines.Add(routine);
         }
 
         internal static void Activate(GameObject gameObject, bool active)
